@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps count of the enemies alive in the level.
+/// </summary>
+public class LevelManager : MonoBehaviour {
+
+	// CONTROL VARIABLES
+	public static int enemiesAlive;
+}
