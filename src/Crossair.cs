@@ -32,10 +32,12 @@ public class Crossair : MonoBehaviour {
 	}
 
 	void Update () {
-		if(!pad.aimLock() && Vector3.Distance(playerTransform.position, thisTransform.position) > MAX_DISTANCE) {
-			float clipDistance = Vector3.Distance(playerTransform.position, thisTransform.position) - MAX_DISTANCE;
-			// Pulls the crosshair back onto the circle of radius MAX_DISTANCE around the player.
-			thisTransform.position = Vector3.MoveTowards(thisTransform.position, playerTransform.position, clipDistance);
+		if(!pad.aimLock()) {
+			if(Vector3.Distance(playerTransform.position, thisTransform.position) > MAX_DISTANCE) {
+				float clipDistance = Vector3.Distance(playerTransform.position, thisTransform.position) - MAX_DISTANCE;
+				// Pulls the crosshair back onto the circle of radius MAX_DISTANCE around the player.
+				thisTransform.position = Vector3.MoveTowards(thisTransform.position, playerTransform.position, clipDistance);
+			}
 			deltaPC = thisTransform.position - playerTransform.position;
 		}
 	}

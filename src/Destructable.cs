@@ -104,9 +104,8 @@ public class Destructable : MonoBehaviour {
 		
 		go = false;
 		GetComponent<Boundary>().on = false;
-		// The bounty is paid on every call, even if the enemy is already exploding.
-		Save.addMoney(bounty);
 		if(!DESTROYING) {
+			Save.addMoney(bounty);
 			boomSound.Play();
 			thisSprite.Play("Destroy");
 			timeOfEventStart = Time.timeSinceLevelLoad;

@@ -141,6 +141,7 @@ public class GameTests {
 		Assert.False(teleport.gameObject.activeInHierarchy);
 
 		doge.destroy();
+		doge.destroy();
 		Assert.Equal(money + 18, PlayerPrefs.GetInt("money"));
 		Assert.Equal(1, GameObject.Find("boomSound").GetComponent<AudioSource>().timesPlayed);
 		Assert.Equal("Destroy", doge.thisSprite.playing);
@@ -170,6 +171,9 @@ public class GameTests {
 		Engine.Frame();
 		Assert.Equal(0.3f, crosshair.position.x, 4);
 		Assert.Equal(1f, Crossair.bulletBaseVector().x, 4);
+		crosshair.position = new Vector3(0f, -0.3f, 0f);
+		Engine.Frame();
+		Assert.Equal(1f, Crossair.bulletBaseVector().y, 4);
 
 		Input.mouseButtons[0] = true;
 		Input.mousePosition = new Vector3(360f, 160f, 0f);
