@@ -24,8 +24,7 @@ public class Crossair : MonoBehaviour {
 		
 		playerTransform = GameObject.Find("Player").transform;
 		thisTransform = GetComponent<Transform>();
-		// Written out as 5% of the play width, the same value as MAX_DISTANCE_PCT.
-		MAX_DISTANCE = (UI.screen_width/100f)*5f;
+		MAX_DISTANCE = (UI.screen_width/100f)*MAX_DISTANCE_PCT;
 		pad = GameObject.Find("TouchPad").GetComponent<TouchPad>();
 		// Default aim is straight up until the crosshair first moves.
 		deltaPC = new Vector3(0.0f,1.0f,0.0f);
