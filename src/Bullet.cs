@@ -51,9 +51,7 @@ public class Bullet : MonoBehaviour {
 		go = true;
 
 		// The direction is fixed at launch and the bullet does not home in on the player.
-		Vector3 b = (Vector3)alienTransform.position, a = (Vector3)playerTransform.position;
-		Vector3 dif = a - b;
-		movement = dif.normalized;
+		movement = (playerTransform.position - alienTransform.position).normalized;
 		thisSprite.RotateTowards(cat);
 	}
 
