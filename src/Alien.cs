@@ -8,7 +8,7 @@ using System.Collections;
 public class Alien : Destructable {
 
 	// CONSTANTS
-	private new const float SIDE_MARGIN_PERCENT_OF_WIDTH = 7f;
+	private const float SIDE_MARGIN_PERCENT_OF_WIDTH = 7f;
 	public float MOVE_SPEED_PCT = 28.8f;
 
 	// CONTROL VARIABLES

@@ -8,7 +8,7 @@ using System.Collections;
 public class Doge : Destructable {
 
 	// CONSTANTS
-	private new const float SIDE_MARGIN_PERCENT_OF_WIDTH = 7f;
+	private const float SIDE_MARGIN_PERCENT_OF_WIDTH = 7f;
 	/// <summary>
 	/// Static, so all Doge instances share one speed and turn rate.
 	/// </summary>
