@@ -29,8 +29,7 @@ public class EndSign : MonoBehaviour
             GetComponent<MeshRenderer>().enabled = true;
             float timeDelta = Time.timeSinceLevelLoad - timeOfEvent;
             // Alpha rises linearly from 0 to 1 over 1 s and then stays at 1.
-            float pct = Mathf.Min(MAX_ALPHA, timeDelta * (MAX_ALPHA / CHARGE_TIME));
-            GetComponent<OTSprite>().alpha = pct;
+            GetComponent<OTSprite>().alpha = Mathf.Min(MAX_ALPHA, timeDelta * (MAX_ALPHA / CHARGE_TIME));
             Debug.Log(GetComponent<OTSprite>().size);
         }
     }
